@@ -51,13 +51,14 @@ public class RepairOnHoldTests : IDisposable
     }
 
     [Fact]
-    public void HideRestartsTheHoldButReleaseDoesNot()
+    public void ReleaseOrHideRestartsTheHold()
     {
         RepairDelay.Value = 0;
         Frames(4);
         InventoryGui.UseHeld = false;
         Frames(1);
         InventoryGui.UseHeld = true;
+        Assert.Equal(1, Frames(3));
         Assert.Equal(2, Frames(1));
         _gui.Hide();
         Assert.Equal(2, Frames(3));

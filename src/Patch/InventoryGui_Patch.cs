@@ -14,7 +14,7 @@ namespace ValnoRia.Valheim.RepairOnHold.Patch
         /// </summary>
         private static int _updateDelay = 0;
         /// <summary>
-        /// Reset only when the screen hides, not when the button is released.
+        /// Reset when Use is released or the screen hides.
         /// </summary>
         private static float _holdTime = 0f;
 
@@ -36,7 +36,10 @@ namespace ValnoRia.Valheim.RepairOnHold.Patch
                 return;
 
             if (!(bool)UseButtonHeld_MethodInfo.Invoke(null, null))
+            {
+                _holdTime = 0;
                 return;
+            }
 
             if (!(bool)UseButtonHeld_MethodInfo.Invoke(null, null))
                 return;
