@@ -34,7 +34,7 @@ namespace ValnoRia.Valheim.RepairOnHold
 
         public void Awake()
         {
-            UnityDebugLog(_harmony.Id + ", Awake!", null);
+            UnityDebugLog(_harmony.Id + ", Awake!");
 
             // Writes the file whenever a value is assigned, so changes made at runtime persist.
             Config.SaveOnConfigSet = true;
