@@ -41,9 +41,6 @@ namespace ValnoRia.Valheim.RepairOnHold.Patch
                 return;
             }
 
-            if (!(bool)UseButtonHeld_MethodInfo.Invoke(null, null))
-                return;
-
             _holdTime += Time.deltaTime;
 
             if (_holdTime < HoldDelay)
